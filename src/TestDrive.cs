@@ -9,7 +9,7 @@ public class TestDrive : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-    	myTasks = GameObject.Find("Main Camera").GetComponent<TaskController>();
+    	myTasks = GameObject.Find("GameController").GetComponent<TaskController>();
     	// nextTask returns false until the current task is complete, so this loop stops
     	// immediately unless the task is already done.
     	while(myTasks.nextTask()) {
