@@ -48,12 +48,11 @@ public static class Office {
 		return source;
 	}
 
-	static MatChanger Lit(GameObject go, string name) {
+	static void Lit(GameObject go, string name) {
 		MatChanger changer = go.AddComponent<MatChanger>();
 		changer.mainMat = Blank<Material>(name + " main");
 		changer.litMat = Blank<Material>(name + " lit");
 		go.AddComponent<Renderer>().material = changer.mainMat;
-		return changer;
 	}
 
 	public static void Build() {

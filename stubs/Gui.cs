@@ -34,9 +34,14 @@ namespace UnityEngine {
 		private static Vector2 origin;
 		private static readonly Stack<Vector2> origins = new Stack<Vector2>();
 
+		/// <summary>The rect on the screen, offset by the enclosing window and group.</summary>
+		private static Rect OnScreen(Rect position) {
+			return new Rect(origin.x + position.x, origin.y + position.y, position.width, position.height);
+		}
+
 		private static void Draw(string kind, Rect position, string text) {
-			Loop.drawn.Add(kind + " " + (origin.x + position.x) + "," + (origin.y + position.y) + " "
-				+ position.width + "x" + position.height + " " + text);
+			Rect r = OnScreen(position);
+			Loop.drawn.Add(kind + " " + r.x + "," + r.y + " " + r.width + "x" + r.height + " " + text);
 		}
 
 		public static void DrawTexture(Rect position, Texture image) {
@@ -75,8 +80,9 @@ namespace UnityEngine {
 		/// <summary>True when this frame's click falls in the rect; one click presses one button.</summary>
 		public static bool Button(Rect position, string text, GUIStyle style) {
 			Draw("button", position, style.name + text);
-			if (Loop.click is Vector2 point && point.x >= origin.x + position.x && point.y >= origin.y + position.y
-				&& point.x < origin.x + position.x + position.width && point.y < origin.y + position.y + position.height) {
+			Rect r = OnScreen(position);
+			if (Loop.click is Vector2 point && point.x >= r.x && point.y >= r.y
+				&& point.x < r.x + r.width && point.y < r.y + r.height) {
 				Loop.click = null;
 				return true;
 			}

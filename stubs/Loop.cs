@@ -134,27 +134,21 @@ namespace UnityEngine {
 					Vector3 pa = a.transform.position, pb = b.transform.position;
 					bool overlap = Math.Abs(pa.x - pb.x) < (a.size.x + b.size.x) / 2
 						&& Math.Abs(pa.y - pb.y) < (a.size.y + b.size.y) / 2;
-					bool was = touching.Contains((a, b)) || touching.Contains((b, a));
-					if (overlap == was) {
+					// Colliders keep their order from frame to frame, so (a, b) alone names the pair.
+					if (overlap ? !touching.Add((a, b)) : !touching.Remove((a, b))) {
 						continue;
 					}
-					if (overlap) {
-						touching.Add((a, b));
-					} else {
-						touching.Remove((a, b));
-						touching.Remove((b, a));
-					}
 					string message = overlap ? "OnTriggerEnter2D" : "OnTriggerExit2D";
-					foreach (Component component in a.gameObject.components.ToArray()) {
-						if (component is MonoBehaviour) {
-							Send(component, message, b);
-						}
-					}
-					foreach (Component component in b.gameObject.components.ToArray()) {
-						if (component is MonoBehaviour) {
-							Send(component, message, a);
-						}
-					}
+					Tell(a, message, b);
+					Tell(b, message, a);
+				}
+			}
+		}
+
+		private static void Tell(Collider2D collider, string message, Collider2D other) {
+			foreach (Component component in collider.gameObject.components.ToArray()) {
+				if (component is MonoBehaviour) {
+					Send(component, message, other);
 				}
 			}
 		}
