@@ -79,9 +79,9 @@ public class PhoneTrigger : MonoBehaviour {
             {
                 pc.GetComponent<Animator>().SetFloat("Speed", Mathf.Abs(0));
                 dc.SetNewScene();
-
-                GameObject.Find("PhoneRing").GetComponent<AudioSource>().loop = false;
             }
+
+            GameObject.Find("PhoneRing").GetComponent<AudioSource>().loop = false;
         }
     }
 }

@@ -40,6 +40,12 @@ public class SoundTriggers : MonoBehaviour {
         {
             for (int i = 0; i < sources.Length; i++)
             {
+                // Stops a running fade-out, as leaving stops the fade-in.
+                if (currentCorutine[i] != null)
+                {
+                    StopCoroutine(currentCorutine[i]);
+                }
+
                 // Start all sounds at volume zero first
                 sources[i].volume = 0;
 
@@ -65,7 +71,8 @@ public class SoundTriggers : MonoBehaviour {
                 // Stops the fade-in first, otherwise both loops would keep changing the same
                 // volume.
                 StopCoroutine(currentCorutine[i]);
-                StartCoroutine(FadeOut(i));
+                currentCorutine[i] = FadeOut(i);
+                StartCoroutine(currentCorutine[i]);
             }
         }
     }
@@ -73,18 +80,19 @@ public class SoundTriggers : MonoBehaviour {
     IEnumerator FadeOut(int index)
     {
         float currentVolume = sources[index].volume;
+        float fadeSeconds = FADE_HOW_MANY_SECONDS;
 
         // The elevator sound is too long to match up with the travel myself
         if (sources[index].clip.name == "elevator music_combined_02")
         {
-            FADE_HOW_MANY_SECONDS = 0.1f;
+            fadeSeconds = 0.1f;
         }
 
         // Falls by 0.1 per step; from 1 that is 10 steps, about 3 s at 0.3 s.
         while (currentVolume > 0)
         {
             currentVolume -= 0.1f;
-            yield return new WaitForSeconds(FADE_HOW_MANY_SECONDS);
+            yield return new WaitForSeconds(fadeSeconds);
 
             if (currentVolume <= 0)
             {
@@ -97,11 +105,12 @@ public class SoundTriggers : MonoBehaviour {
     IEnumerator FadeIn(int index)
     {
         float currentVolume = sources[index].volume;
+        float fadeSeconds = FADE_HOW_MANY_SECONDS;
 
         // The elevator sound is too long to match up with the travel myself
         if (sources[index].clip.name == "elevator music_combined_02")
         {
-            FADE_HOW_MANY_SECONDS = 0.1f;
+            fadeSeconds = 0.1f;
         }
 
         // Rises by 0.05 per step; from 0 to 1 that is 20 steps, about 6 s at 0.3 s or 2 s at 0.1
@@ -109,7 +118,7 @@ public class SoundTriggers : MonoBehaviour {
         while (currentVolume < maxVolume[index])
         {
             currentVolume += 0.05f;
-            yield return new WaitForSeconds(FADE_HOW_MANY_SECONDS);
+            yield return new WaitForSeconds(fadeSeconds);
 
             if (currentVolume >= 1)
             {

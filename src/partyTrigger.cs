@@ -23,8 +23,9 @@ public class partyTrigger : MonoBehaviour {
 
             GameObject.Find("Credits").GetComponent<EndGame>().RollCredits();
 
-            // Removing the trigger lets the party start only once.
-            Destroy(gameObject);
+            // Removing this script, not its object, lets the party start only once and its sound
+            // play on.
+            Destroy(this);
         }
     }
 

@@ -9,10 +9,11 @@ namespace UnityEngine {
 	public class Object {
 		public string name { get; set; }
 
-		/// <summary>A GameObject leaves the scene; a component leaves its object.</summary>
+		/// <summary>A GameObject leaves the scene, its sounds cut off; a component leaves its object.</summary>
 		public static void Destroy(Object obj) {
 			if (obj is GameObject go) {
 				Loop.objects.Remove(go);
+				go.components.ForEach(c => { if (c is AudioSource source && source.isPlaying) source.Stop(); });
 				Console.WriteLine(go.name + " leaves the scene");
 			} else if (obj is Component component) {
 				component.gameObject.components.Remove(component);

@@ -230,11 +230,11 @@ public class JobTests {
 	public void LobbySoundsFadeInOnEnteringAndOutOnLeaving() {
 		List<AudioSource> lobby = Office.sounds.FindAll(source => source.gameObject.name == "Lobby");
 		Walk(-8);
-		Run(150);
+		Run(320);
 		Assert.Equal(new[] { 0.4f, 1f, 1f }, lobby.ConvertAll(source => (float)Math.Round(source.volume, 2)));
 
 		Walk(-5);
-		Run(150);
+		Run(180);
 		Assert.All(lobby, source => Assert.Equal(0f, source.volume));
 	}
 
@@ -253,9 +253,17 @@ public class JobTests {
 		Press(KeyCode.F);
 		Click(25, 695);
 		GameObject boss = GameObject.Find("Boss");
+		AudioSource cheer = Find<AudioSource>("PartyTriggerObject");
 		Assert.Equal(-7.17f, boss.transform.position.x);
 		Assert.Equal(17.72f, GameObject.Find("PartyTriggerObject").transform.position.y);
 		Assert.NotEqual(0, Count("GameController plays soundEffects[20]"));
+
+		Walk(0.3f);
+		Ride(KeyCode.S, 4);
+		Answer();
+		Assert.False(Find<AudioSource>("PhoneRing").loop);
+		Walk(0.3f);
+		Ride(KeyCode.W, 4);
 
 		Press(KeyCode.Escape);
 		Walk(-6.5f);
@@ -263,6 +271,7 @@ public class JobTests {
 		Assert.Equal(-11f, boss.transform.position.x);
 		Assert.Same(boss.GetComponent<MatChanger>().mainMat, boss.GetComponent<Renderer>().material);
 		Assert.Equal(1, Count("PartyTriggerObject plays party cheer"));
+		Assert.True(cheer.isPlaying);
 		Assert.NotEqual(0, Count("GameController plays music[10]"));
 		Assert.Null(Loop.loadedScene);
 
