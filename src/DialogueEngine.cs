@@ -40,7 +40,7 @@ public class DialogueEngine: MonoBehaviour {
 	                StopAllCoroutines();
 	                RestartDialogue();
 	            } else {
-	            		dp.SetDisplayState(0);
+	            		dp.SetDisplayState((int)DisplayController.DisplayStates.None);
 	                	dialogue.subtitles = null;
 	                	dialogue.speaker = null;
 	                	comboPointer = 0;
@@ -54,8 +54,8 @@ public class DialogueEngine: MonoBehaviour {
     public void InitalizeDialogueEngine()
     {
         StartCoroutine(StartDialogue());
-        // State 2 is DisplayStates.Dialogue, which also disables player movement.
-        dp.SetDisplayState(2);
+        // The Dialogue state also disables player movement.
+        dp.SetDisplayState((int)DisplayController.DisplayStates.Dialogue);
     }
 
     IEnumerator StartDialogue()
@@ -64,7 +64,7 @@ public class DialogueEngine: MonoBehaviour {
         yield return new WaitForSeconds(10000);
         {
             if(comboPointer == maxDialogue - 1) {
-                	dp.SetDisplayState(0);
+                	dp.SetDisplayState((int)DisplayController.DisplayStates.None);
                 	dialogue.subtitles = null;
                 	dialogue.speaker = null;
                 	comboPointer = 0;

@@ -43,10 +43,10 @@ public class UserInput : MonoBehaviour
                 elevator.MoveElevatorDown();
             }
         } else if(Input.GetKeyUp(KeyCode.F)) {
-            // Opens only the current task's computer. State 1 leaves movement alone, so movement
-            // is disabled here.
+            // Opens only the current task's computer. The Computer state leaves movement alone,
+            // so movement is disabled here.
             if(isAtComputer && computer != null && computer.ID() == tskctrl.getCurrentID()) {
-                dp.SetDisplayState(1);
+                dp.SetDisplayState((int)DisplayController.DisplayStates.Computer);
                 DisableMove();
                 dp.setCurrentComputer(computer);
             }
