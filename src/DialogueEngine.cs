@@ -23,7 +23,6 @@ public class DialogueEngine: MonoBehaviour {
 		dp = GetComponent<DisplayController>();
 		gc = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>();
 		sc = GameObject.FindGameObjectWithTag("GameController").GetComponent<SoundController>();
-		dialogue = new Dialogue();
 		dialogue = gc.scenes[scene];
 	}
 	
